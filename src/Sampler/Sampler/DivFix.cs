@@ -8,7 +8,7 @@ namespace Sampler
         public static void DivFixProcess(string aviFile, string aviFileDir)
         {
             Process p = new Process();
-            p.StartInfo.FileName = Application.StartupPath + "\\DivFix++.exe";
+            p.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "DivFix++.exe");
             p.StartInfo.Arguments = "-i \"" + aviFile + "\"";
             p.StartInfo.CreateNoWindow = true;
             p.StartInfo.UseShellExecute = false;

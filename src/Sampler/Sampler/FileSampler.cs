@@ -28,11 +28,12 @@ namespace Sampler
         {
             //Read input file
             FileStream fr = new FileStream(inputFile, FileMode.Open, FileAccess.Read);
+            fr.Seek(fr.Length * sampleOffset / 100, SeekOrigin.Begin);
 
             //Prepare output file
             string fileName = Path.GetFileNameWithoutExtension(inputFile);
             string fileType = Path.GetExtension(inputFile);
-            FileStream fw = new FileStream(outputDirectory + "\\" + fileName + "_Sample" + fileType, FileMode.Create, FileAccess.Write);
+            FileStream fw = new FileStream(Path.Combine(outputDirectory, fileName + "_Sample" + fileType), FileMode.Create, FileAccess.Write);
 
             //If file size is smaller than the sample size, the whole file is the sample
             if (fr.Length < sampleSize) this.sampleSize = Convert.ToInt32(fr.Length);
