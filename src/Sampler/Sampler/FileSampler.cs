@@ -14,11 +14,11 @@ namespace Sampler
         #endregion
         #region Constructor
         //Constructor
-        public FileSampler(string argmt, string outdir, int size, int offset)
+        public FileSampler(string inputFile, string outputDirectory, int size, int offset)
         {
-            this.inputFile = argmt;
+            this.inputFile = inputFile;
             this.sampleOffset = offset;
-            this.outputDirectory = outdir;
+            this.outputDirectory = outputDirectory;
             this.sampleSize = size;
         }
         #endregion
