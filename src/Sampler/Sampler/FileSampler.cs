@@ -59,7 +59,7 @@ namespace Sampler
                     if (localFile.Equals("DivFix++.exe"))
                     {
                         Console.WriteLine("Fixing Avi... Please wait.");
-                        DivFix.DivFixProcess(fw.Name, outputDirectory.ToString());
+                        DivFix.DivFixProcess(fw.Name, outputDirectory);
                         File.Delete(fw.Name);
                     }
                 }
