@@ -28,8 +28,8 @@ namespace Sampler
                             if (argmtCheck.StartsWith("-D:")) fileDir = argmt.Substring(3);
                             if (argmtCheck.StartsWith("-S:"))
                             {
-                                int sizeMB = Int32.Parse(argmt.Substring(3));
-                                sampleSize = sizeMB * 1048576;
+                                int SizeMB = Int32.Parse(argmt.Substring(3));
+                                sampleSize = SizeMB * 1048576;
                             }
                             if (argmtCheck.StartsWith("-O:")) sampleOffset = Int32.Parse(argmt.Substring(3));
                         }
